@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Shield : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+
+/// <summary>
+/// Short tip that fades in, holds, fades out and destroys itself.
+/// </summary>
+public class TextTips : MonoBehaviour
+{
+    public Text m_Text;
+
+    public CanvasGroup m_Group;
+
+    public List<string> m_Tips = new List<string>();
+
+    private int m_Index = 0;
+
+    public int Index
+    {
+        get
+        {
+            return m_Index;
+        }
+
+        set
+        {
+            m_Index = value;
+        }
+    }
+
+    void Start()
+    {
+        m_Group.alpha = 0;
+        // Index must be set before Start and within m_Tips.
+        m_Text.text = m_Tips[m_Index];
+        Sequence seq = DOTween.Sequence();
+        // SetUpdate(true) ignores timeScale, so the tip still animates while the game is paused.
+        seq.Append(m_Group.DOFade(1, 1).SetUpdate(true));
+        seq.AppendInterval(1);
+        seq.Append(m_Group.DOFade(0, 1).SetUpdate(true)).OnComplete(() =>
+            {
+                Destroy(gameObject);
+            });
+    }
+}
