@@ -56,6 +56,13 @@ public class AudioController : MonoBehaviour {
             m_AudioDictionary.Add(filename, index);
         }
     }
+    //应用存档里的静音设置
+    void Start()
+    {
+        SetMusicMute(SaveData.Instance.GlobalData.Data.MusicMute);
+        SetSoundMute(SaveData.Instance.GlobalData.Data.SoundMute);
+    }
+
     //用于进入游戏时播放背景音乐，淡入淡出切换
     public void PlayMusic(string filename, float min = 0, float max = 1, float time = 1) {
         //判断音效名是否存在
@@ -141,6 +148,9 @@ public class AudioController : MonoBehaviour {
         if (m_AudioDictionary.ContainsKey(filename)) {
 
             int index = m_AudioDictionary[filename];
+            m_SoundAudioSource.clip = m_AudioClipList[index];
+            m_SoundAudioSource.loop = true;
+            m_SoundAudioSource.Play();
         }
     }
 

@@ -8,12 +8,12 @@ public class GemShopDialog : MonoBehaviour
 
     private void OnEnable()
     {
-        NotificationCenter.Instance.AddEventListener((uint)Message.S_N_GemChange, Change);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Money_Change, Change);
     }
 
     private void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener((uint)Message.S_N_GemChange);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Money_Change);
     }
 
     private void Start()

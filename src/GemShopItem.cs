@@ -12,12 +12,12 @@ public class GemShopItem : MonoBehaviour
 
     private void OnEnable()
     {
-        NotificationCenter.Instance.AddEventListener((uint)Message.S_N_PayResult, PayResult);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Pay_Success, PayResult);
     }
 
     private void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener((uint)Message.S_N_PayResult);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Pay_Success);
     }
 
     private void Start()

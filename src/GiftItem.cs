@@ -15,12 +15,12 @@ public class GiftItem : MonoBehaviour {
 
     void OnEnable() {
         // Every item listens for the same reward event and filters on its own index inside Reward.
-        NotificationCenter.Instance.AddEventListener((uint)NotificationEvent.GiftReward, Reward);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Gift_VideoReward, Reward);
     }
 
     void OnDestroy() {
 
-        NotificationCenter.Instance.RemoveEventListener((uint)NotificationEvent.GiftReward);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Gift_VideoReward);
     }
 
    

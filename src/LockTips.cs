@@ -73,7 +73,7 @@ public class LockTips : MonoBehaviour {
         }
 
         // Tells listeners such as shop screens to refresh after the selection changes.
-        NotificationCenter.Instance.PostDispatchEvent((uint)NotificationEvent.BuyItemSuccess);
+        NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Lock_Change);
 
 
         Destroy(gameObject);

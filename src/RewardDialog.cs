@@ -71,6 +71,6 @@ public class RewardDialog : MonoBehaviour
             SaveData.Instance.GlobalData.Data.ShieldCount += Count;
         }
         SaveData.Instance.GlobalData.Save();
-        NotificationCenter.Instance.PostDispatchEvent((int)Message.S_N_GemChange);
+        NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Money_Change);
     }
 }

@@ -1,6 +1,36 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+public class GlobalSave
+{
+    private int m_SoulCount;
+    private int m_GemCount;
+    private int m_ShieldCount;
+    private int m_SelectGirl;
+    private int m_SelectBalloon;
+    // 10000 is the shield that first launch unlocks.
+    private int m_SelectShield = 10000;
+    private int m_WeekDay;
+    private bool m_MusicMute;
+    private bool m_SoundMute;
+    private bool m_GuideStutas;
+    private bool m_StoryStutas;
+    private bool m_ChapterGuide;
+
+    public int SoulCount { get => m_SoulCount; set => m_SoulCount = value; }
+    public int GemCount { get => m_GemCount; set => m_GemCount = value; }
+    public int ShieldCount { get => m_ShieldCount; set => m_ShieldCount = value; }
+    public int SelectGirl { get => m_SelectGirl; set => m_SelectGirl = value; }
+    public int SelectBalloon { get => m_SelectBalloon; set => m_SelectBalloon = value; }
+    public int SelectShield { get => m_SelectShield; set => m_SelectShield = value; }
+    public int WeekDay { get => m_WeekDay; set => m_WeekDay = value; }
+    public bool MusicMute { get => m_MusicMute; set => m_MusicMute = value; }
+    public bool SoundMute { get => m_SoundMute; set => m_SoundMute = value; }
+    public bool GuideStutas { get => m_GuideStutas; set => m_GuideStutas = value; }
+    public bool StoryStutas { get => m_StoryStutas; set => m_StoryStutas = value; }
+    public bool ChapterGuide { get => m_ChapterGuide; set => m_ChapterGuide = value; }
+}
+
 public class GlobalSaveData
 {
     private GlobalSave m_Data = new GlobalSave();

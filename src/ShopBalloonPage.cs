@@ -41,12 +41,12 @@ public class ShopBalloonPage : UITabPage
     /// </summary>
     void OnEnable()
     {
-        NotificationCenter.Instance.AddEventListener(NotificationCenter.Notice.BalloonTry, Try);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Try_Balloon, Try);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener(NotificationCenter.Notice.BalloonTry);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Try_Balloon);
     }
 
     void Start()
@@ -215,7 +215,7 @@ public class ShopBalloonPage : UITabPage
         SaveData.Instance.GlobalData.Save();
         UpdateStutas(m_SelectID);
 
-        NotificationCenter.Instance.PostDispatchEvent(NotificationCenter.Notice.ApplyBalloon);
+        NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Try_Change);
     }
 
     public void ClickedTryBtn()
@@ -236,7 +236,7 @@ public class ShopBalloonPage : UITabPage
     {
         ConfigData.Instance.TryBalloon = m_SelectID;
 
-        NotificationCenter.Instance.PostDispatchEvent(NotificationCenter.Notice.ApplyBalloon);
+        NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Try_Change);
 
         ShopConfig config = ConfigData.Instance.ShopData.GetDataBalloonWithID(m_SelectID);
         if (config != null)

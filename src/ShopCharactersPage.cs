@@ -39,12 +39,12 @@ public class ShopCharactersPage : UITabPage
     /// </summary>
     void OnEnable()
     {
-        NotificationCenter.Instance.AddEventListener(NotificationCenter.Notice.GirlTry, Try);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Try_Girl, Try);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener(NotificationCenter.Notice.GirlTry);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Try_Girl);
     }
 
     void Start()
@@ -211,7 +211,7 @@ public class ShopCharactersPage : UITabPage
         UpdateStutas(m_SelectID);
 
         // Posts ApplyBalloon so listeners refresh the shown character too.
-        NotificationCenter.Instance.PostDispatchEvent(NotificationCenter.Notice.ApplyBalloon);
+        NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Try_Change);
     }
 
     public void ClickedTryBtn()
@@ -232,7 +232,7 @@ public class ShopCharactersPage : UITabPage
     {
         ConfigData.Instance.TryGirl = m_SelectID;
 
-        NotificationCenter.Instance.PostDispatchEvent(NotificationCenter.Notice.ApplyBalloon);
+        NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Try_Change);
 
         ShopConfig config = ConfigData.Instance.ShopData.GetDataCharactersWithID(m_SelectID);
         if (config != null)

@@ -14,12 +14,12 @@ public class ShopDialog : MonoBehaviour
     void OnEnable()
     {
         // UpdateShopCount makes both balances re-read from the save.
-        NotificationCenter.Instance.AddEventListener(NotificationCenter.Notice.UpdateShopCount, Change);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Money_Change, Change);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener(NotificationCenter.Notice.UpdateShopCount);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Money_Change);
     }
     
     void Start()

@@ -38,12 +38,12 @@ public class ShopShieldPage : UITabPage
     void OnEnable()
     {
         // Added on every enable but removed only on destroy.
-        NotificationCenter.Instance.AddEventListener(NotificationCenter.Notice.ShieldTry, Try);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Try_Shield, Try);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener(NotificationCenter.Notice.ShieldTry);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Try_Shield);
     }
 
     void Start()

@@ -8,6 +8,16 @@ using UnityEngine.UI;
 /// </summary>
 public class TextTips : MonoBehaviour
 {
+    /// <summary>
+    /// Indexes into m_Tips; tip 0 is the "no video ready" tip.
+    /// </summary>
+    public class Tips
+    {
+        public const int NotGem = 1;
+        public const int NotSoul = 2;
+        public const int TryTips = 3;
+    }
+
     public Text m_Text;
 
     public CanvasGroup m_Group;

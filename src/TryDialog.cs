@@ -62,12 +62,12 @@ public class TryDialog : MonoBehaviour
 
     void OnEnable()
     {
-        NotificationCenter.Instance.AddEventListener(NotificationCenter.Notice.OneKeyTry, Try);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Game_Try, Try);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener(NotificationCenter.Notice.OneKeyTry);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Game_Try);
     }
 
     private void Try(object data)
