@@ -6,9 +6,9 @@ public class GlobalSave
     private int m_SoulCount;
     private int m_GemCount;
     private int m_ShieldCount;
-    private int m_SelectGirl;
-    private int m_SelectBalloon;
-    // 10000 is the shield that first launch unlocks.
+    // 10000 is the girl, balloon and shield that first launch unlocks.
+    private int m_SelectGirl = 10000;
+    private int m_SelectBalloon = 10000;
     private int m_SelectShield = 10000;
     private int m_WeekDay;
     private bool m_MusicMute;
