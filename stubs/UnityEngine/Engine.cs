@@ -29,12 +29,14 @@ namespace UnityEngine
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
+            // Coroutines started during this frame's Start and Update first resume next frame.
+            Coroutine[] running = s_Coroutines.ToArray();
             RunStarts();
             foreach (Behaviour b in LiveBehaviours())
             {
                 if (b.m_Started && b.m_Live) Call(b, "Update");
             }
-            foreach (Coroutine co in s_Coroutines.ToArray())
+            foreach (Coroutine co in running)
             {
                 co.Tick();
             }
