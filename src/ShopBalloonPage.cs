@@ -36,15 +36,15 @@ public class ShopBalloonPage : UITabPage
     private int m_SelectID;
 
     /// <summary>
-    /// The listener is added on every enable but removed only on destroy, so the reward-video
-    /// result reaches this page while it exists.
+    /// The listener is added on every enable and removed on every disable, so the reward-video
+    /// result reaches this page once while it is shown.
     /// </summary>
     void OnEnable()
     {
         NotificationCenter.Instance.AddEventListener((uint)EventEnum.Try_Balloon, Try);
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Try_Balloon);
     }

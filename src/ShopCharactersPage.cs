@@ -35,14 +35,14 @@ public class ShopCharactersPage : UITabPage
     private int m_SelectID;
 
     /// <summary>
-    /// Added on every enable but removed only on destroy.
+    /// Added on every enable and removed on every disable, so a page shown again listens once.
     /// </summary>
     void OnEnable()
     {
         NotificationCenter.Instance.AddEventListener((uint)EventEnum.Try_Girl, Try);
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Try_Girl);
     }

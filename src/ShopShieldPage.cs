@@ -37,11 +37,11 @@ public class ShopShieldPage : UITabPage
 
     void OnEnable()
     {
-        // Added on every enable but removed only on destroy.
+        // Added on every enable and removed on every disable.
         NotificationCenter.Instance.AddEventListener((uint)EventEnum.Try_Shield, Try);
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Try_Shield);
     }

@@ -145,8 +145,11 @@ public class ShopTests
         Assert.Contains("\"SelectGirl\":10001", TestGame.SaveFile("GlobalData.json").Replace(" ", ""));
 
         Press("Left");
+        TestGame.Click("ShopDialog(Clone)", "Menu/Balloon");
+        TestGame.Click("ShopDialog(Clone)", "Menu/Characters");
         Press("Try");
         Assert.Equal(10002, ConfigData.Instance.TryGirl);
+        Assert.Single(Analytics.Events, ev => ev.Key == Platform.GirlTry_TrackEvent);
         Assert.False(On("Try"));
         Assert.Equal("Your trial has started!", TextOf("TextTips(Clone)", "Text").text);
         var e = Analytics.Events.Last();
