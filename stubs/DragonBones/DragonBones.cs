@@ -1,6 +1,4 @@
 // Stands in for the DragonBones runtime: an armature component whose animation records what it plays.
-using System.Collections.Generic;
-
 namespace DragonBones
 {
     public class UnityArmatureComponent : UnityEngine.MonoBehaviour
@@ -11,12 +9,10 @@ namespace DragonBones
     public class Animation
     {
         public string lastAnimationName;
-        public List<string> playedNames = new List<string>();
 
         public void Play(string animationName, int playTimes = -1)
         {
             lastAnimationName = animationName;
-            playedNames.Add(animationName);
         }
     }
 

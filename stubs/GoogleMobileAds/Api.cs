@@ -5,11 +5,8 @@ namespace GoogleMobileAds.Api
 {
     public class MobileAds
     {
-        public static string AppId;
-
         public static void Initialize(string appId)
         {
-            AppId = appId;
         }
     }
 
@@ -31,15 +28,11 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        public string AdUnitId;
-        public AdPosition Position;
         public bool IsLoaded;
         public bool IsShown;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position)
         {
-            AdUnitId = adUnitId;
-            Position = position;
         }
 
         // A loaded banner shows itself, as the real one does.
@@ -62,14 +55,12 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        public string AdUnitId;
         private bool m_Loaded;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId)
         {
-            AdUnitId = adUnitId;
         }
 
         public void LoadAd(AdRequest request)
@@ -91,7 +82,6 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        public string AdUnitId;
         private bool m_Loaded;
 
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -100,7 +90,6 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            AdUnitId = adUnitId;
             m_Loaded = true;
         }
 

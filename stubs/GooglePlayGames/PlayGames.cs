@@ -7,11 +7,8 @@ namespace GooglePlayGames
     {
         public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
 
-        public static bool Activated;
-
         public static void Activate()
         {
-            Activated = true;
         }
 
         public void Authenticate(Action<bool> callback)

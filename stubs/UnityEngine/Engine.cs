@@ -28,7 +28,6 @@ namespace UnityEngine
         {
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
             // Coroutines started during this frame's Start and Update first resume next frame.
             Coroutine[] running = s_Coroutines.ToArray();
             RunStarts();
@@ -340,16 +339,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public override bool Equals(object other)
-        {
-            return other is Object o ? this == o : other == null && m_Destroyed;
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
-
         /// <summary>
         /// Takes effect at the end of the frame.
         /// </summary>
@@ -593,11 +582,6 @@ namespace UnityEngine
             co.MoveNext();
             return co;
         }
-
-        public void StopAllCoroutines()
-        {
-            Engine.s_Coroutines.RemoveAll(co => co.m_Owner == this);
-        }
     }
 
     public class YieldInstruction
@@ -716,11 +700,6 @@ namespace UnityEngine
         static float Div(float a, float b)
         {
             return b == 0 ? 0 : a / b;
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         public void SetParent(Transform parent, bool worldPositionStays)

@@ -33,10 +33,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y) : this(x, y, 0)
-        {
-        }
-
         public static Vector3 zero => new Vector3(0, 0, 0);
 
         public static Vector3 one => new Vector3(1, 1, 1);
@@ -130,7 +126,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float unscaledDeltaTime;
-        public static float time;
         public static float timeScale = 1;
     }
 
@@ -218,11 +213,10 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture.name };
+            return new Sprite { texture = texture, name = texture.name };
         }
     }
 
