@@ -13,7 +13,7 @@ public class GemShopDialog : MonoBehaviour
 
     private void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Money_Change);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Money_Change, Change);
     }
 
     private void Start()

@@ -71,7 +71,7 @@ public class GiftItem : MonoBehaviour {
         AudioController.Instance.PlaySound("Ok1");
         if (Platform.VideoRewardAdIsReady ()) {
            
-            // The item index travels with the video request and comes back as the GiftReward
+            // The item index travels with the video request and comes back as the Gift_VideoReward
             // payload.
             Platform.ShowRewadVideo (m_Index);
         }else

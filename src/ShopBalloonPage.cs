@@ -190,6 +190,7 @@ public class ShopBalloonPage : UITabPage
                 SaveData.Instance.GlobalData.AddSoul(-config.Price);
             }
             SaveData.Instance.GlobalData.Save();
+            NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Money_Change);
 
             UpdateStutas(config.ID);
         }
@@ -224,7 +225,7 @@ public class ShopBalloonPage : UITabPage
 
         if (Platform.VideoRewardAdIsReady())
         {
-            // 5 is the reward id for a balloon trial; the BalloonTry notice then runs Try.
+            // 5 is the reward id for a balloon trial; the Try_Balloon notice then runs Try.
             Platform.ShowRewadVideo(5);
         }
     }

@@ -186,6 +186,7 @@ public class ShopCharactersPage : UITabPage
                 SaveData.Instance.GlobalData.AddSoul(-config.Price);
             }
             SaveData.Instance.GlobalData.Save();
+            NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Money_Change);
 
             UpdateStutas(config.ID);
         }
@@ -210,7 +211,7 @@ public class ShopCharactersPage : UITabPage
         SaveData.Instance.GlobalData.Save();
         UpdateStutas(m_SelectID);
 
-        // Posts ApplyBalloon so listeners refresh the shown character too.
+        // Posts Try_Change so listeners refresh the shown character too.
         NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Try_Change);
     }
 
@@ -220,7 +221,7 @@ public class ShopCharactersPage : UITabPage
 
         if (Platform.VideoRewardAdIsReady())
         {
-            // 4 is the reward id for a character trial; the GirlTry notice then calls Try.
+            // 4 is the reward id for a character trial; the Try_Girl notice then calls Try.
             Platform.ShowRewadVideo(4);
         }
     }

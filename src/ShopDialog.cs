@@ -13,13 +13,13 @@ public class ShopDialog : MonoBehaviour
 
     void OnEnable()
     {
-        // UpdateShopCount makes both balances re-read from the save.
+        // Money_Change makes both balances re-read from the save.
         NotificationCenter.Instance.AddEventListener((uint)EventEnum.Money_Change, Change);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Money_Change);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Money_Change, Change);
     }
     
     void Start()

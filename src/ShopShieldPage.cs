@@ -4,8 +4,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// Shield tab, laid out like the balloon tab, except no price panel is toggled and selecting posts
-/// no notice.
+/// Shield tab, laid out like the balloon tab, except selecting posts no notice.
 /// </summary>
 public class ShopShieldPage : UITabPage
 {
@@ -113,7 +112,7 @@ public class ShopShieldPage : UITabPage
     }
 
     /// <summary>
-    /// Lock true means owned. m_Price is left as it is here, unlike the other tabs.
+    /// Lock true means owned.
     /// </summary>
     private void UpdateStutas(int id)
     {
@@ -121,6 +120,7 @@ public class ShopShieldPage : UITabPage
         m_SelectBtn.SetActive(false);
         m_UnLockBtn.SetActive(false);
         m_TryBtn.SetActive(false);
+        m_Price.SetActive(false);
         ShopSave save = SaveData.Instance.ShopData.GetDataShieldWithID(id);
         if (save.Lock)
         {
@@ -146,6 +146,8 @@ public class ShopShieldPage : UITabPage
             {
                 m_TryBtn.SetActive(true);
             }
+
+            m_Price.SetActive(true);
         }
     }
 
@@ -175,6 +177,7 @@ public class ShopShieldPage : UITabPage
                 SaveData.Instance.GlobalData.AddSoul(-config.Price);
             }
             SaveData.Instance.GlobalData.Save();
+            NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Money_Change);
 
             UpdateStutas(config.ID);
         }

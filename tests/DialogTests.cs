@@ -49,6 +49,9 @@ public class DialogTests
         UILayer.ShowShopDialog();
         UILayer.ShowGemShopDialog();
         TestGame.Frames(0.2f);
+        Click("GemShopDialog(Clone)", "Close");
+        UILayer.ShowGemShopDialog();
+        TestGame.Frames(0.2f);
         Billing.Store.AnswerPaid = true;
 
         Click("Item2", "Buy");
@@ -57,6 +60,10 @@ public class DialogTests
         Assert.Equal("510", TextOf("GemShopDialog(Clone)", "Gem").text);
         Assert.Equal("510", TextOf("ShopDialog(Clone)", "Gem").text);
         Assert.Equal(510, (int)Global()["GemCount"]);
+
+        Click("ShopDialog(Clone)", "Back");
+        Click("Item1", "Buy");
+        Assert.Equal("610", TextOf("GemShopDialog(Clone)", "Gem").text);
     }
 
     [Fact]

@@ -57,6 +57,13 @@ public class ShopTests
         Assert.False(TestGame.Find("ShopBalloonPage(Clone)").gameObject.activeSelf);
         Assert.Equal("Shield 1", TextOf("ShopShieldPage(Clone)", "Name").text);
         Assert.True(TestGame.Find("ShopShieldPage(Clone)", "Selected").gameObject.activeSelf);
+        Assert.False(TestGame.Find("ShopShieldPage(Clone)", "Price").gameObject.activeSelf);
+        TestGame.Click("ShopShieldPage(Clone)", "Left");
+        TestGame.Frames(0.5f);
+        Assert.True(TestGame.Find("ShopShieldPage(Clone)", "Price").gameObject.activeSelf);
+        TestGame.Click("ShopShieldPage(Clone)", "UnLock");
+        Assert.False(TestGame.Find("ShopShieldPage(Clone)", "Price").gameObject.activeSelf);
+        Assert.Equal("20", TextOf("ShopDialog(Clone)", "Gem").text);
     }
 
     [Fact]
@@ -107,6 +114,8 @@ public class ShopTests
         Press("UnLock");
         Assert.Equal(50, SaveData.Instance.GlobalData.Data.GemCount);
         Assert.Equal(20, SaveData.Instance.GlobalData.Data.SoulCount);
+        Assert.Equal("50", TextOf("ShopDialog(Clone)", "Gem").text);
+        Assert.Equal("20", TextOf("ShopDialog(Clone)", "Soul").text);
         JObject global = JObject.Parse(TestGame.SaveFile("GlobalData.json"));
         Assert.Equal(50, (int)global["GemCount"]);
         Assert.Equal(20, (int)global["SoulCount"]);
