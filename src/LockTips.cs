@@ -26,9 +26,7 @@ public class LockTips : MonoBehaviour {
 			tgo.transform.localPosition = new Vector3 (0, -75, 0);
 			tgo.transform.localScale = new Vector3 (0.75f, 0.75f, 1.0f);
             UnityArmatureComponent flashAndbox = tgo.GetComponentInChildren<UnityArmatureComponent>();
-            // This plays the animation named after this component's GameObject, looping with the
-            // default count.
-            flashAndbox.animation.Play(name, -1);
+            flashAndbox.animation.Play("normal", -1);
         }else if (m_Path.Contains("Balloon")) {
 			tgo.transform.localPosition = new Vector3 (0, 0, 0);
 			tgo.transform.localScale = new Vector3 (0.4f, 0.4f, 1.0f);

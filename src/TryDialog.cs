@@ -72,10 +72,13 @@ public class TryDialog : MonoBehaviour
 
     private void Try(object data)
     {
-        // data must be a bool; true closes the dialog, and the event is tracked either way.
+        // data must be a bool; true grants the trials and closes the dialog, and the event is tracked either way.
         bool isout = (bool)data;
         if (isout)
         {
+            ConfigData.Instance.TryGirl = m_GirlID;
+            ConfigData.Instance.TryBalloon = m_BalloonID;
+            ConfigData.Instance.TryShield = m_ShieldID;
             Destroy(gameObject);
         }
         Platform.TrackEvent(Platform.OneKey_TrackEvent);
@@ -94,8 +97,7 @@ public class TryDialog : MonoBehaviour
             gameobject.transform.localPosition = new Vector3(0, -75, 0);
             gameobject.transform.localScale = new Vector3(0.75f, 0.75f, 1);
             UnityArmatureComponent armature = gameobject.GetComponentInChildren<UnityArmatureComponent>();
-            // Plays the animation named after this GameObject, looping forever.
-            armature.animation.Play(name, -1);
+            armature.animation.Play("normal", -1);
         }
         else
         {
@@ -142,11 +144,6 @@ public class TryDialog : MonoBehaviour
     public void ClickedTryBtn()
     {
         AudioController.Instance.PlaySound("Ok1");
-
-        // The trial ids are set before the video plays, whatever the result.
-        ConfigData.Instance.TryGirl = m_GirlID;
-        ConfigData.Instance.TryBalloon = m_BalloonID;
-        ConfigData.Instance.TryShield = m_ShieldID;
 
         Platform.ShowRewadVideo(10);
     }

@@ -224,6 +224,7 @@ public class PlayTests
         Transform girl = TestGame.Find("LockTips(Clone)", "Item/10003(Clone)");
         Assert.Equal(new Vector3(0, -75, 0), girl.localPosition);
         Assert.Equal(new Vector3(0.75f, 0.75f, 1), girl.localScale);
+        Assert.Equal("normal", girl.GetComponentInChildren<DragonBones.UnityArmatureComponent>().animation.lastAnimationName);
         TestGame.Click("LockTips(Clone)", "Use");
         TestGame.Frames(0.05f);
         Assert.Null(TestGame.Find("LockTips(Clone)"));
@@ -245,13 +246,18 @@ public class PlayTests
 
         UILayer.ShowTryDialog(girl, 0, 10002);
         TestGame.Frames(0.05f);
-        Assert.NotNull(TestGame.Find("TryDialog(Clone)", "Girl/" + girl + "(Clone)"));
+        Assert.Equal("normal", TestGame.Find("TryDialog(Clone)", "Girl/" + girl + "(Clone)").GetComponentInChildren<DragonBones.UnityArmatureComponent>().animation.lastAnimationName);
         Assert.False(TestGame.Find("TryDialog(Clone)", "Balloon").gameObject.activeSelf);
         Assert.Equal(new Vector3(1.5f, 1.5f, 1), TestGame.Find("TryDialog(Clone)", "Shield/10002(Clone)").localScale);
         NotificationCenter.Instance.PostDispatchEvent((uint)EventEnum.Game_Try, false);
         TestGame.Frames(0.05f);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        TestGame.Click("TryDialog(Clone)", "Try");
+        TestGame.Frames(0.05f);
         Assert.NotNull(TestGame.Find("TryDialog(Clone)"));
+        Assert.Equal(new[] { 0, 0 }, new[] { ConfigData.Instance.TryGirl, ConfigData.Instance.TryShield });
 
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         TestGame.Click("TryDialog(Clone)", "Try");
         TestGame.Frames(0.05f);
         Assert.Null(TestGame.Find("TryDialog(Clone)"));
