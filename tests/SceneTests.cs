@@ -63,7 +63,7 @@ public class SceneTests
         TestGame.Reset("StoryScene");
         TestGame.Boot();
         ConfigData.Instance.LookStory = true;
-        StoryScene story = Story("Hello");
+        StoryScene story = Story("Hello", "World!");
         TestGame.Frames(0.1f);
         Assert.Equal("Back", story.m_BtnText.text);
         story.ClickedSkipBtn();
@@ -73,6 +73,8 @@ public class SceneTests
         TestGame.Frames(0.1f);
         Assert.Equal("HomeScene", SceneManager.GetActiveScene().name);
         Assert.False(ConfigData.Instance.LookStory);
+        TestGame.Frames(20, 0.1f);
+        Assert.Equal("HomeScene", SceneManager.GetActiveScene().name);
     }
 
     static SpriteRenderer Strip(Transform parent, float y)

@@ -208,11 +208,23 @@ namespace DG.Tweening
             s_Tweens.Clear();
         }
 
+        /// <summary>
+        /// As in safe mode, an exception from a tween's setter or callback is logged as a warning
+        /// and kills that tween.
+        /// </summary>
         internal static void Step(float deltaTime, float unscaledDeltaTime)
         {
             foreach (Tween t in s_Tweens.ToArray())
             {
-                if (s_Tweens.Contains(t)) t.Goto(t.m_Elapsed + (t.m_Unscaled ? unscaledDeltaTime : deltaTime));
+                try
+                {
+                    if (s_Tweens.Contains(t)) t.Goto(t.m_Elapsed + (t.m_Unscaled ? unscaledDeltaTime : deltaTime));
+                }
+                catch (Exception e)
+                {
+                    Debug.LogWarning("DOTween: a tween's setter or callback threw and the tween is killed: " + e.Message);
+                    t.Kill();
+                }
             }
         }
     }

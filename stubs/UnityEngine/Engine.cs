@@ -94,7 +94,7 @@ namespace UnityEngine
             {
                 if (c is Behaviour b) list.Add(b);
             }
-            foreach (Transform t in go.transform.m_Children) Collect(t.gameObject, list);
+            foreach (Transform t in go.transform.m_Children) Collect(t.m_GameObject, list);
         }
 
         /// <summary>
@@ -113,12 +113,12 @@ namespace UnityEngine
                 }
                 if (c is Behaviour b && b.enabled) Enable(b);
             }
-            foreach (Transform t in go.transform.m_Children.ToArray()) Activate(t.gameObject);
+            foreach (Transform t in go.transform.m_Children.ToArray()) Activate(t.m_GameObject);
         }
 
         internal static void Enable(Behaviour b)
         {
-            if (b.m_Live || b.m_Destroyed || !b.gameObject.activeInHierarchy) return;
+            if (b.m_Live || b.m_Destroyed || !b.m_GameObject.activeInHierarchy) return;
             b.m_Live = true;
             Call(b, "OnEnable");
             if (!b.m_Started) s_StartQueue.Add(b);
@@ -138,7 +138,7 @@ namespace UnityEngine
             {
                 if (c is Behaviour b) Disable(b);
             }
-            foreach (Transform t in go.transform.m_Children.ToArray()) Deactivate(t.gameObject);
+            foreach (Transform t in go.transform.m_Children.ToArray()) Deactivate(t.m_GameObject);
         }
 
         internal static void DestroyNow(Object obj)
@@ -160,7 +160,7 @@ namespace UnityEngine
                 if (c is Behaviour b) Disable(b);
                 if (c.m_Awoken) Call(c, "OnDestroy");
                 c.m_Destroyed = true;
-                c.gameObject.m_Components.Remove(c);
+                c.m_GameObject.m_Components.Remove(c);
             }
             else
             {
@@ -176,7 +176,7 @@ namespace UnityEngine
                 c.m_Destroyed = true;
             }
             go.m_Destroyed = true;
-            foreach (Transform t in go.transform.m_Children.ToArray()) MarkDestroyed(t.gameObject);
+            foreach (Transform t in go.transform.m_Children.ToArray()) MarkDestroyed(t.m_GameObject);
         }
 
         internal static void LayoutChanged(Transform parent)
@@ -191,7 +191,7 @@ namespace UnityEngine
             if (go.name == name) return go;
             foreach (Transform t in go.transform.m_Children)
             {
-                GameObject found = Find(t.gameObject, name);
+                GameObject found = Find(t.m_GameObject, name);
                 if (found != null) return found;
             }
             return null;
@@ -280,7 +280,7 @@ namespace UnityEngine
             }
             foreach (Transform t in src.transform.m_Children)
             {
-                GameObject child = CloneTree(t.gameObject, map);
+                GameObject child = CloneTree(t.m_GameObject, map);
                 child.transform.m_Parent = go.transform;
                 go.transform.m_Children.Add(child.transform);
             }
@@ -354,10 +354,10 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? ((Component)target).gameObject;
+            GameObject go = target as GameObject ?? ((Component)target).m_GameObject;
             Transform t = go.transform;
             while (t.parent != null) t = t.parent;
-            t.gameObject.m_Keep = true;
+            t.m_GameObject.m_Keep = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -369,7 +369,7 @@ namespace UnityEngine
         {
             if (original is GameObject go) return Engine.Clone(go, parent) as T;
             Component c = (Component)(Object)original;
-            GameObject clone = Engine.Clone(c.gameObject, parent);
+            GameObject clone = Engine.Clone(c.m_GameObject, parent);
             return clone.GetComponent(c.GetType()) as T;
         }
     }
@@ -413,14 +413,14 @@ namespace UnityEngine
             get
             {
                 if (!m_ActiveSelf || m_Destroyed) return false;
-                return m_Transform.m_Parent == null ? !m_Prefab : m_Transform.m_Parent.gameObject.activeInHierarchy;
+                return m_Transform.m_Parent == null ? !m_Prefab : m_Transform.m_Parent.m_GameObject.activeInHierarchy;
             }
         }
 
         internal void MarkScene(bool prefab)
         {
             m_Prefab = prefab;
-            foreach (Transform t in m_Transform.m_Children) t.gameObject.MarkScene(prefab);
+            foreach (Transform t in m_Transform.m_Children) t.m_GameObject.MarkScene(prefab);
         }
 
         public void SetActive(bool value)
@@ -488,7 +488,7 @@ namespace UnityEngine
             if (found != null) return found;
             foreach (Transform t in m_Transform.m_Children)
             {
-                found = t.gameObject.GetComponentInChildren<T>();
+                found = t.m_GameObject.GetComponentInChildren<T>();
                 if (found != null) return found;
             }
             return default(T);
@@ -526,9 +526,12 @@ namespace UnityEngine
         internal GameObject m_GameObject;
         internal bool m_Awoken;
 
-        public GameObject gameObject => m_GameObject;
+        /// <summary>
+        /// Read on a destroyed component these throw, as in Unity.
+        /// </summary>
+        public GameObject gameObject => m_Destroyed ? throw new MissingReferenceException("The " + GetType().Name + " has been destroyed") : m_GameObject;
 
-        public Transform transform => m_GameObject.transform;
+        public Transform transform => gameObject.transform;
 
         public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
 
@@ -704,7 +707,7 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            bool was = gameObject.activeInHierarchy;
+            bool was = m_GameObject.activeInHierarchy;
             Vector3 world = position;
             if (m_Parent != null)
             {
@@ -713,21 +716,21 @@ namespace UnityEngine
             }
             else
             {
-                Engine.s_Roots.Remove(gameObject);
+                Engine.s_Roots.Remove(m_GameObject);
             }
             m_Parent = parent;
             if (parent != null)
             {
                 parent.m_Children.Add(this);
             }
-            else if (!gameObject.m_Prefab)
+            else if (!m_GameObject.m_Prefab)
             {
-                Engine.s_Roots.Add(gameObject);
+                Engine.s_Roots.Add(m_GameObject);
             }
             if (worldPositionStays) position = world;
             if (parent != null) Engine.LayoutChanged(parent);
-            if (!was && gameObject.activeInHierarchy) Engine.Activate(gameObject);
-            else if (was && !gameObject.activeInHierarchy) Engine.Deactivate(gameObject);
+            if (!was && m_GameObject.activeInHierarchy) Engine.Activate(m_GameObject);
+            else if (was && !m_GameObject.activeInHierarchy) Engine.Deactivate(m_GameObject);
         }
     }
 

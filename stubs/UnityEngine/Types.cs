@@ -135,6 +135,18 @@ namespace UnityEngine
         {
             Console.WriteLine(message);
         }
+
+        public static void LogWarning(object message)
+        {
+            Console.WriteLine(message);
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
     }
 
     public enum NetworkReachability
