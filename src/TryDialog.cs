@@ -72,7 +72,8 @@ public class TryDialog : MonoBehaviour
 
     private void Try(object data)
     {
-        // data must be a bool; true grants the trials and closes the dialog, and the event is tracked either way.
+        // data must be a bool; true grants the trials and closes the dialog, and the event is
+        // tracked either way.
         bool isout = (bool)data;
         if (isout)
         {
