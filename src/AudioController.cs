@@ -28,7 +28,7 @@ public class AudioController : MonoBehaviour {
             {
                 lock (locker)
                 {
-                    m_Instance = new AudioController();
+                    m_Instance = FindObjectOfType<AudioController>();
                 }
             }
             return m_Instance;

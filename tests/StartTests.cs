@@ -1,9 +1,21 @@
 using System;
 using Newtonsoft.Json.Linq;
+using UnityEngine;
 using Xunit;
 
 public class StartTests
 {
+    /// <summary>
+    /// Plays a sound as it wakes, before the sound controller has woken.
+    /// </summary>
+    class PlaysOnAwake : MonoBehaviour
+    {
+        void Awake()
+        {
+            AudioController.Instance.PlaySound("Ok1");
+        }
+    }
+
     [Fact]
     public void FirstStartWritesTheFirstLaunchDefaults()
     {
@@ -22,6 +34,17 @@ public class StartTests
         Assert.Equal(4, ConfigData.Instance.SelectData.GetCount());
         Assert.False(audio.GetMusicMute());
         Assert.True(DontDestroy.IsDontDestroy);
+    }
+
+    [Fact]
+    public void AScriptWakingBeforeTheSoundControllerGetsTheBootOne()
+    {
+        TestGame.Reset();
+        AudioController audio = TestGame.Boot(typeof(PlaysOnAwake));
+        TestGame.Frames(0.1f);
+
+        Assert.Same(audio, AudioController.Instance);
+        Assert.NotNull(GameObject.Find("[DontDestroy]"));
     }
 
     [Fact]

@@ -42,13 +42,15 @@ static class TestGame
     }
 
     /// <summary>
-    /// The boot object: DontDestroy and AudioController with its two sources and clips.
+    /// The boot object: DontDestroy and AudioController with its two sources and clips;
+    /// wakesFirst is a script that wakes between them.
     /// </summary>
-    public static AudioController Boot()
+    public static AudioController Boot(Type wakesFirst = null)
     {
         GameObject boot = new GameObject("DontDestroy");
         boot.SetActive(false);
         boot.AddComponent<DontDestroy>();
+        if (wakesFirst != null) boot.AddComponent(wakesFirst);
         AudioController audio = boot.AddComponent<AudioController>();
         audio.m_BGMAudioSource = boot.AddComponent<AudioSource>();
         audio.m_SoundAudioSource = boot.AddComponent<AudioSource>();

@@ -80,7 +80,7 @@ namespace UnityEngine
             }
         }
 
-        static List<Behaviour> LiveBehaviours()
+        internal static List<Behaviour> LiveBehaviours()
         {
             List<Behaviour> list = new List<Behaviour>();
             foreach (GameObject go in s_Roots.ToArray()) Collect(go, list);
@@ -358,6 +358,18 @@ namespace UnityEngine
             Transform t = go.transform;
             while (t.parent != null) t = t.parent;
             t.m_GameObject.m_Keep = true;
+        }
+
+        /// <summary>
+        /// The first behaviour of that type on an active object of the scene, awake or not yet.
+        /// </summary>
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (Behaviour b in Engine.LiveBehaviours())
+            {
+                if (b is T found) return found;
+            }
+            return null;
         }
 
         public static T Instantiate<T>(T original) where T : Object
