@@ -45,7 +45,9 @@ public class TextTips : MonoBehaviour
         // Index must be set before Start and within m_Tips.
         m_Text.text = m_Tips[m_Index];
         Sequence seq = DOTween.Sequence();
-        // SetUpdate(true) ignores timeScale, so the tip still animates while the game is paused.
+        // SetUpdate(true) on the sequence ignores timeScale, so the tip still animates while the
+        // game is paused; the tweens nested in it follow the sequence's setting.
+        seq.SetUpdate(true);
         seq.Append(m_Group.DOFade(1, 1).SetUpdate(true));
         seq.AppendInterval(1);
         seq.Append(m_Group.DOFade(0, 1).SetUpdate(true)).OnComplete(() =>

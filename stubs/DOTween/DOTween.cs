@@ -136,8 +136,8 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// Plays its tweens one after another; it runs in unscaled time when it or any of its tweens
-    /// was set to.
+    /// Plays its tweens one after another, in the sequence's own update setting; a nested tween's
+    /// SetUpdate is ignored.
     /// </summary>
     public class Sequence : Tween
     {
@@ -162,7 +162,6 @@ namespace DG.Tweening
         {
             DOTween.s_Tweens.Remove(t);
             m_Items.Add((Duration, t));
-            m_Unscaled |= t.m_Unscaled;
             return this;
         }
 
