@@ -1,5 +1,6 @@
 using UnityEngine;
 using DragonBones;
+using Transform = UnityEngine.Transform;
 
 public class GirlStutas : MonoBehaviour {
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using DragonBones;
+using Transform = UnityEngine.Transform;
 
 /// <summary>
 /// Offers a character, balloon and shield to try together for one reward video; an id of 0 hides

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DragonBones;
+using Transform = UnityEngine.Transform;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

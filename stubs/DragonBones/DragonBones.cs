@@ -18,6 +18,9 @@ namespace DragonBones
 
     public class Armature { }
 
+    // The runtime's own bone transform: it shares its name with the engine's Transform.
+    public class Transform { }
+
     public class WorldClock { }
 
     public class EventObject { }
