@@ -18,6 +18,9 @@ public class ImageGray : MonoBehaviour {
     /// </summary>
     Vector3 _NowColor=new Vector3(0.299f,0.587f,0.114f);
     Texture2D _Texture2D;
+    // The sprite last made here; it and its grey texture are destroyed when the next update
+    // replaces them.
+    Sprite _Sprite;
 
     void Awake() {
         // Keeps the original texture so that turning grey off can restore it. The texture must be
@@ -27,6 +30,10 @@ public class ImageGray : MonoBehaviour {
     }
 
     void UpdateColor() {
+        if (_Sprite != null) {
+            if (_Sprite.texture != _Texture2D) Destroy(_Sprite.texture);
+            Destroy(_Sprite);
+        }
         if (_IsGray) {
             Color[] pixels = _Texture2D.GetPixels();
             for (int i = 0; i < pixels.Length; i++) {
@@ -41,9 +48,9 @@ public class ImageGray : MonoBehaviour {
             Texture2D tmp = new Texture2D(_Texture2D.width, _Texture2D.height, TextureFormat.ARGB32, false);
             tmp.SetPixels(pixels);
             tmp.Apply();
-            transform.GetComponent<Image>().sprite = Sprite.Create(tmp, new Rect(0, 0, tmp.width, tmp.height), new Vector2(0.5f, 0.5f));
+            transform.GetComponent<Image>().sprite = _Sprite = Sprite.Create(tmp, new Rect(0, 0, tmp.width, tmp.height), new Vector2(0.5f, 0.5f));
         } else {
-            transform.GetComponent<Image>().sprite = Sprite.Create(_Texture2D, new Rect(0, 0, _Texture2D.width, _Texture2D.height), new Vector2(0.5f, 0.5f));
+            transform.GetComponent<Image>().sprite = _Sprite = Sprite.Create(_Texture2D, new Rect(0, 0, _Texture2D.width, _Texture2D.height), new Vector2(0.5f, 0.5f));
         }
     }
 }
