@@ -342,13 +342,6 @@ public class ADInterFace : MonoBehaviour
 
     private static void HandleRewardBasedVideoRewarded3(object sender, Reward args)
     {
-        // Unlike the other two videos, an offline device here sends the game no reward result at
-        // all.
-        if (Application.internetReachability == NetworkReachability.NotReachable)
-        {
-            return;
-        }
-
         if (args.Type.Length > 0 && args.Amount > 0)
         {
             Platform.LocalVideoReward(true);
