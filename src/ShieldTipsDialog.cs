@@ -6,17 +6,17 @@ public class ShieldTipsDialog : MonoBehaviour
 {
     private void OnEnable()
     {
-        NotificationCenter.Instance.AddEventListener(8u, Reward);
+        NotificationCenter.Instance.AddEventListener((uint)EventEnum.Vide_ShowShield, Reward);
     }
 
     private void OnDestroy()
     {
-        NotificationCenter.Instance.RemoveEventListener(8u);
+        NotificationCenter.Instance.RemoveEventListener((uint)EventEnum.Vide_ShowShield);
     }
 
     void Reward(object data)
     {
-        bool isSucess = ((bool)data);
+        bool isSucess = (bool)data;
         if (isSucess)
         {
             AudioController.Instance.PlaySound("Ok2");
