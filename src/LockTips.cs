@@ -26,8 +26,8 @@ public class LockTips : MonoBehaviour {
         if (m_Path.Contains("Girl")) {
 			tgo.transform.localPosition = new Vector3 (0, -75, 0);
 			tgo.transform.localScale = new Vector3 (0.75f, 0.75f, 1.0f);
-            UnityArmatureComponent flashAndbox = tgo.GetComponentInChildren<UnityArmatureComponent>();
-            flashAndbox.animation.Play("normal", -1);
+            UnityArmatureComponent armature = tgo.GetComponentInChildren<UnityArmatureComponent>();
+            armature.animation.Play("normal", -1);
         }else if (m_Path.Contains("Balloon")) {
 			tgo.transform.localPosition = new Vector3 (0, 0, 0);
 			tgo.transform.localScale = new Vector3 (0.4f, 0.4f, 1.0f);

@@ -25,8 +25,8 @@ public class ShieldStutas : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            Transform children = transform.GetChild(i);
-            Destroy(children.gameObject);
+            Transform child = transform.GetChild(i);
+            Destroy(child.gameObject);
         }
     }
 }

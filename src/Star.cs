@@ -11,13 +11,13 @@ public class Star : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            float dura = Random.Range(0f, 1f);
-            float dura_1 = Random.Range(0.5f, 1f);
+            float scale = Random.Range(0f, 1f);
+            float fadeTime = Random.Range(0.5f, 1f);
             Transform child = transform.GetChild(i);
             // Scale yoyos between 1 and a random 0 to 1 over one second; fade takes 0.5 to 1
             // seconds.
-            child.DOScale(dura, 1).SetLoops(-1, LoopType.Yoyo);
-            child.GetComponent<Image>().DOFade(0, dura_1).SetLoops(-1, LoopType.Yoyo);
+            child.DOScale(scale, 1).SetLoops(-1, LoopType.Yoyo);
+            child.GetComponent<Image>().DOFade(0, fadeTime).SetLoops(-1, LoopType.Yoyo);
         }
     }
 }
