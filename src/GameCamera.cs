@@ -10,7 +10,7 @@ public class GameCamera : MonoBehaviour
 
     void Awake()
     {
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
         // The design width is 5.76 world units. On a 9:16 screen (ratio 0.5625), size = 5.76 /
         // 1.125 = 5.12.
         float size = m_DesignResolution.x / 100 / (2 * ratio);

@@ -34,8 +34,7 @@ public class NotificationCenter
         // The key is seeded with a null delegate so += has an entry to combine with.
         if (!HasEventListener(eventKey))
         {
-            NotificationDelegate tmpEvent = null;
-            _EventListeners[eventKey] = tmpEvent;
+            _EventListeners[eventKey] = null;
         }
         // Adding the same listener twice makes it fire twice per dispatch.
         _EventListeners[eventKey] += listener;

@@ -145,6 +145,6 @@ public class UILayer
     {
         GameObject sceneobj = GameObject.Find(SceneManager.GetActiveScene().name);
         GameObject prefab = Resources.Load("UnlockGoto") as GameObject;
-        GameObject go = GameObject.Instantiate(prefab, sceneobj.transform);
+        GameObject.Instantiate(prefab, sceneobj.transform);
     }
 }
